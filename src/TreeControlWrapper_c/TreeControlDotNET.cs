@@ -2093,6 +2093,7 @@ namespace CustomTreeListLib
 				{};
 				e.Appearance.BackColor = cellStyle.BackColor;
 				e.Appearance.ForeColor = cellStyle.ForeColor;
+				if (cellStyle.Horz_Alignment != HorzAlignment.Default) e.Appearance.TextOptions.HAlignment = cellStyle.Horz_Alignment;
 			}
 		} // TreeControlDotNET_GetCustomNodeCellStyle
 

@@ -432,6 +432,19 @@ namespace DevExpress.XtraTreeList
 			base.OnMouseUp(e);
 		}
 
+		// A node dragged with DragNodes may be dropped here.
+		protected override void OnDragOver(DragEventArgs e)
+		{
+			if (OptionsBehavior.DragNodes && e.Effect == DragDropEffects.None) e.Effect = e.AllowedEffect & DragDropEffects.Move;
+			base.OnDragOver(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && columnMenu != null) columnMenu.Dispose();
+			base.Dispose(disposing);
+		}
+
 		protected override void OnMouseWheel(MouseEventArgs e)
 		{
 			TopVisibleNodeIndex -= Math.Sign(e.Delta) * 3;
