@@ -164,7 +164,7 @@ namespace DevExpress.XtraTreeList
 	{
 		readonly VScrollBar vScrollBar = new VScrollBar { Dock = DockStyle.Right, Visible = false };
 		readonly HScrollBar hScrollBar = new HScrollBar { Dock = DockStyle.Bottom, Visible = false };
-		bool updatingScrollBars;
+		bool updatingScrollBars, vScrollShown, hScrollShown;
 		int leftCoord;
 		TreeListColumn pressedColumn, sizingColumn;
 		int sizingStartX, sizingStartWidth;
@@ -194,8 +194,8 @@ namespace DevExpress.XtraTreeList
 		{
 			get
 			{
-				return new Rectangle(0, 0, Math.Max(0, ClientSize.Width - (vScrollBar.Visible ? vScrollBar.Width : 0)),
-					Math.Max(0, ClientSize.Height - (hScrollBar.Visible ? hScrollBar.Height : 0)));
+				return new Rectangle(0, 0, Math.Max(0, ClientSize.Width - (vScrollShown ? vScrollBar.Width : 0)),
+					Math.Max(0, ClientSize.Height - (hScrollShown ? hScrollBar.Height : 0)));
 			}
 		}
 
@@ -216,17 +216,17 @@ namespace DevExpress.XtraTreeList
 		void UpdateScrollBars()
 		{
 			updatingScrollBars = true;
-			int rows = Math.Max(1, (ClientSize.Height - viewInfo.GetColumnPanelHeight() - (hScrollBar.Visible ? hScrollBar.Height : 0)) / RowHeight);
+			int rows = Math.Max(1, (ClientSize.Height - viewInfo.GetColumnPanelHeight() - (hScrollShown ? hScrollBar.Height : 0)) / RowHeight);
 			int count = VisibleNodesCount;
-			vScrollBar.Visible = count > rows;
+			vScrollBar.Visible = vScrollShown = count > rows;
 			vScrollBar.Maximum = Math.Max(0, count - 1);
 			vScrollBar.LargeChange = rows;
 			vScrollBar.Value = Math.Min(topVisibleNodeIndex, Math.Max(0, count - rows));
 			int total = viewInfo.TotalColumnsWidth(), available = ContentBounds.Width - viewInfo.IndicatorBoundsWidth;
-			hScrollBar.Visible = !OptionsView.AutoWidth && total > available;
+			hScrollBar.Visible = hScrollShown = !OptionsView.AutoWidth && total > available;
 			hScrollBar.Maximum = Math.Max(0, total - 1);
 			hScrollBar.LargeChange = Math.Max(1, available);
-			if (!hScrollBar.Visible) leftCoord = 0;
+			if (!hScrollShown) leftCoord = 0;
 			hScrollBar.Value = Math.Max(0, Math.Min(leftCoord, total - available));
 			updatingScrollBars = false;
 		}
@@ -356,7 +356,7 @@ namespace DevExpress.XtraTreeList
 						{
 							sizingColumn = hitInfo.Column;
 							sizingStartX = e.X;
-							sizingStartWidth = sizingColumn.VisibleWidth;
+							sizingStartWidth = sizingColumn.Width;
 						}
 						break;
 					case HitInfoType.Column:
