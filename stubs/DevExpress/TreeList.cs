@@ -114,9 +114,10 @@ namespace DevExpress.XtraTreeList
 			if (updateCount > 0 && --updateCount == 0) LayoutChanged();
 		}
 
-		// Lays the view out anew and repaints it.
+		// Lays the view out anew and repaints it; between BeginUpdate and EndUpdate, once at EndUpdate.
 		public void LayoutChanged()
 		{
+			if (updateCount > 0) return;
 			int last = Math.Max(0, VisibleNodesCount - 1);
 			if (topVisibleNodeIndex > last) topVisibleNodeIndex = last;
 			UpdateScrollBars();
