@@ -118,9 +118,9 @@ namespace DevExpress.XtraTreeList
 		public void LayoutChanged()
 		{
 			if (updateCount > 0) return;
-			int last = Math.Max(0, VisibleNodesCount - 1);
-			if (topVisibleNodeIndex > last) topVisibleNodeIndex = last;
-			UpdateScrollBars();
+			int count = VisibleNodesCount;
+			if (topVisibleNodeIndex > Math.Max(0, count - 1)) topVisibleNodeIndex = Math.Max(0, count - 1);
+			UpdateScrollBars(count);
 			Invalidate();
 		}
 

@@ -213,11 +213,10 @@ namespace DevExpress.XtraTreeList
 			}
 		}
 
-		void UpdateScrollBars()
+		void UpdateScrollBars(int count)
 		{
 			updatingScrollBars = true;
 			int rows = Math.Max(1, (ClientSize.Height - viewInfo.GetColumnPanelHeight() - (hScrollShown ? hScrollBar.Height : 0)) / RowHeight);
-			int count = VisibleNodesCount;
 			vScrollBar.Visible = vScrollShown = count > rows;
 			vScrollBar.Maximum = Math.Max(0, count - 1);
 			vScrollBar.LargeChange = rows;
