@@ -50,8 +50,8 @@ namespace DevExpress.XtraTreeList.ViewInfo
 
 		internal TreeListViewInfo(TreeList treeList) { this.treeList = treeList; }
 
-		public List<ColumnInfo> ColumnsInfo { get; } = new List<ColumnInfo>();
-		public RowsInfoCollection RowsInfo { get; } = new RowsInfoCollection();
+		public List<ColumnInfo> ColumnsInfo { get; private set; } = new List<ColumnInfo>();
+		public RowsInfoCollection RowsInfo { get; private set; } = new RowsInfoCollection();
 		public Rectangle ClientBounds { get; private set; }
 		public int IndicatorBoundsWidth { get { return treeList.OptionsView.ShowIndicator ? IndicatorWidth : 0; } }
 
@@ -67,11 +67,12 @@ namespace DevExpress.XtraTreeList.ViewInfo
 			return total;
 		}
 
-		// Header panel, indicator, the shown columns at their widths, then a row a shown node from the top one down.
+		// Header panel, indicator, the shown columns at their widths, then a row a shown node from the top one down;
+		// in new lists, so that a paint walking the old ones is not disturbed by a layout asked for inside it.
 		internal void Calc()
 		{
-			ColumnsInfo.Clear();
-			RowsInfo.Clear();
+			ColumnsInfo = new List<ColumnInfo>();
+			RowsInfo = new RowsInfoCollection();
 			Rectangle client = treeList.ContentBounds;
 			ClientBounds = client;
 			int header = GetColumnPanelHeight(), total = TotalColumnsWidth(), available = client.Width - IndicatorBoundsWidth;
@@ -304,15 +305,15 @@ namespace DevExpress.XtraTreeList
 				if (NodeCellStyle != null) NodeCellStyle(this, new GetCustomNodeCellStyleEventArgs(node, cell.Column, appearance));
 				string text = Convert.ToString(node.GetValue(cell.Column));
 				CustomDrawNodeCellEventArgs e = new CustomDrawNodeCellEventArgs(cache, cell.Bounds, appearance, node, cell.Column, text, focused);
-				System.Drawing.Drawing2D.GraphicsState state = g.Save();
-				g.IntersectClip(cell.Bounds);
 				if (CustomDrawNodeCell != null) CustomDrawNodeCell(this, e);
 				if (!e.Handled)
 				{
+					System.Drawing.Drawing2D.GraphicsState state = g.Save();
+					g.IntersectClip(cell.Bounds);
 					using (Brush brush = new SolidBrush(appearance.BackColor)) g.FillRectangle(brush, cell.Bounds);
 					appearance.DrawString(cache, text, e.EditViewInfo.Bounds, appearance.Font, null, appearance.GetStringFormat());
+					g.Restore(state);
 				}
-				g.Restore(state);
 				if (OptionsView.ShowVertLines)
 				{
 					using (Pen pen = new Pen(Appearance.VertLine.BackColor)) g.DrawLine(pen, cell.Bounds.Right - 1, cell.Bounds.Y, cell.Bounds.Right - 1, cell.Bounds.Bottom - 1);

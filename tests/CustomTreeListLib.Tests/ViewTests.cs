@@ -108,6 +108,21 @@ public class ViewTests
 	}
 
 	[Fact]
+	public void CellsAndHeadersWithPicturesAreDrawn()
+	{
+		using (Hosted h = new Hosted(2))
+		{
+			ITreeControlDotNET t = h.Tree;
+			int row = t.AddNode("a;MMMM", -1);
+			t.SetCellPicture(row, 1, 1);
+			t.SetCellStateImage(row, 1, 2);
+			t.SetColPicHCenter(1, true);
+			t.SetColumnHeaderPicture(1, 3);
+			Assert.True(Hosted.Ink(h.Draw(), t.GetCellBounds(row, 1)).count > 0);
+		}
+	}
+
+	[Fact]
 	public void MouseInputIsSentToTheHost()
 	{
 		using (Hosted h = new Hosted(2))
