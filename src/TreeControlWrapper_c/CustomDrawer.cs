@@ -87,6 +87,9 @@ namespace CustomTreeListLib {
             } else {
                 g.DrawImage(image, x, y, imageW, imageH);
             }
+            if (Hot) {
+                image.Dispose();
+            }
 
             r.X += imageW;
             r.Width -= imageW;
@@ -133,6 +136,9 @@ namespace CustomTreeListLib {
                 g.DrawImageUnscaled(image, x, y);
             } else {
                 g.DrawImage(image, x, y, imageW, imageH);
+            }
+            if (Hot) {
+                image.Dispose();
             }
 
             // Save the rect of state image to rCross.

@@ -38,6 +38,9 @@ namespace CustomTreeListLib {
         }
 
         public IntPtr GetStyle() {
+            if (this.cellStyle == null) {
+                return IntPtr.Zero;
+            }
             return  Marshal.GetIUnknownForObject(this.cellStyle);
         }
     }

@@ -150,10 +150,16 @@ namespace CustomTreeListLib {
         }
 
         public IntPtr GetColumnStyle() {
+            if (this.columnStyle == null) {
+                return IntPtr.Zero;
+            }
             return Marshal.GetIUnknownForObject(this.columnStyle);
         }
 
         public IntPtr GetColumnHeaderStyle() {
+            if (this.columnHeaderStyle == null) {
+                return IntPtr.Zero;
+            }
             return Marshal.GetIUnknownForObject(this.columnHeaderStyle);
         }
 

@@ -12,6 +12,7 @@ namespace CustomTreeListLib {
         private int rowHeight;
         private CellStyle rowStyle;
         private ArrayList cells;
+        private Rect pictureBounds;
 
         #region Properties
         public int RowHeight {
@@ -26,6 +27,11 @@ namespace CustomTreeListLib {
 
         public ArrayList Cells {
             get { return cells; }
+        }
+
+        public Rect PictureBounds {
+            get { return pictureBounds; }
+            set { pictureBounds = value; }
         }
         #endregion
 
@@ -84,6 +90,9 @@ namespace CustomTreeListLib {
 
         public IntPtr GetParentNode() {
             CustomTreeListNode node = this.ParentNode as CustomTreeListNode;
+            if (node == null) {
+                return IntPtr.Zero;
+            }
             return Marshal.GetIUnknownForObject(node);
         }
 

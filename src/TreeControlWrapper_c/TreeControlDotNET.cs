@@ -50,6 +50,7 @@ namespace CustomTreeListLib
 		private string ColumnCustomMenuName;
 		private string ColumnCustomFormTitle;
 		bool bStylesColumnMenu;
+		bool bInitialized;
 
 		public event TreeControlDotNETMessage Message;
 
@@ -223,6 +224,11 @@ namespace CustomTreeListLib
 
 		public void InitControl()
 		{
+			if (bInitialized)
+			{
+				return;
+			}
+			bInitialized = true;
 			this.ColumnPanelRowHeight = 35;
 			this.RowHeight = 25;
 			this.OptionsBehavior.ResizeNodes = false;            
@@ -329,15 +335,15 @@ namespace CustomTreeListLib
 
 		public Rect GetPictureBounds(int row)
 		{
-			TreeListNode node = FindNodeByID(row);
+			CustomTreeListNode node = FindNodeByID(row) as CustomTreeListNode;
 			Rect rect;
 			rect.X = 0;
 			rect.Y = 0;
 			rect.Width = 0;
 			rect.Height = 0;
-			if (node.Tag != null)
+			if (node != null)
 			{
-				rect = (Rect)node.Tag;
+				rect = node.PictureBounds;
 			}
 			return rect;
 		} // GetPictureBounds
@@ -1357,6 +1363,10 @@ namespace CustomTreeListLib
 				}
 
 				CustomTreeListNode node = AddObjectNode(nativeParam, parentID);
+				if (node == null)
+				{
+					return nodeId;
+				}
 				if (rowInfo.iNodeTag != IntPtr.Zero)
 				{
 					node.Tag = rowInfo.iNodeTag;
@@ -1410,6 +1420,10 @@ namespace CustomTreeListLib
 		{
 			object[] nativeParam = ParseParameters(parameters, delimiter);			
 			CustomTreeListNode node = AddObjectNode(nativeParam, parentNodeId);
+			if (node == null)
+			{
+				return InvalidNodeId;
+			}
 			return node.Id;
 		} // AddNode
 
@@ -1467,7 +1481,7 @@ namespace CustomTreeListLib
 			{
 				return new object[] { parameters };
 			}
-			Regex regEx = new Regex(delimiter);
+			Regex regEx = new Regex(Regex.Escape(delimiter));
 			object[] parameterArray = regEx.Split(parameters);
 			return parameterArray;
 		} // ParseParameters
@@ -1856,6 +1870,8 @@ namespace CustomTreeListLib
 			combinedStyle.ForeColor = combinedStyle.ForeColor.IsEmpty ? parentStyle.ForeColor : combinedStyle.ForeColor;
 			combinedStyle.FontName = combinedStyle.FontName == null ? parentStyle.FontName : combinedStyle.FontName;
 			combinedStyle.FontSize = combinedStyle.FontSize <= 0 ? parentStyle.FontSize : combinedStyle.FontSize;
+			combinedStyle.FontGdiCharSet = combinedStyle.FontGdiCharSet == 0 ? parentStyle.FontGdiCharSet : combinedStyle.FontGdiCharSet;
+			combinedStyle.ID_Image = combinedStyle.ID_Image == null ? parentStyle.ID_Image : combinedStyle.ID_Image;
 			combinedStyle.SelectedBackColor = combinedStyle.SelectedBackColor.IsEmpty ? parentStyle.SelectedBackColor : combinedStyle.SelectedBackColor;
 			combinedStyle.SelectedForeColor = combinedStyle.SelectedForeColor.IsEmpty ? parentStyle.SelectedForeColor : combinedStyle.SelectedForeColor;
 			combinedStyle.FontUnderLine = !combinedStyle.FontUnderLine ? parentStyle.FontUnderLine : combinedStyle.FontUnderLine;
@@ -2105,6 +2121,7 @@ namespace CustomTreeListLib
 			{
 				if (e.Node == FocusedNode && !bEnableRowSelectHighLight)
 				{
+					cellStyle = new CellStyle(cellStyle);
 					cellStyle.BackColor = Color.FromArgb(255, 255, 255);
 					cellStyle.ForeColor = Color.FromArgb(0, 0, 0);
 				}
@@ -2176,6 +2193,7 @@ namespace CustomTreeListLib
 							p1.Offset(0, -3);
 						}
 					}
+					pen.Dispose();
 					e.Handled = true;
 					return;
 				}
@@ -2188,6 +2206,7 @@ namespace CustomTreeListLib
 							s.Unit, cellStyle.FontGdiCharSet, s.GdiVerticalFont);
 						e.Appearance.DrawString(e.Cache, cellStyle.DisplayText == null ? e.CellText : cellStyle.DisplayText, r,
                             f, cellStyle.ForeBrush, e.Appearance.GetStringFormat());
+						f.Dispose();
 						e.Handled = true;
 					}
 					catch
@@ -2205,6 +2224,7 @@ namespace CustomTreeListLib
 							s.Unit, cellStyle.FontGdiCharSet, s.GdiVerticalFont);
 						e.Appearance.DrawString(e.Cache, e.CellText, underLineRect, 
                             f, cellStyle.ForeBrush, e.Appearance.GetStringFormat());
+						f.Dispose();
 					}
 					catch
 					{};
@@ -2235,6 +2255,7 @@ namespace CustomTreeListLib
 							}
 							e.Appearance.DrawString(e.Cache, cellStyle.DisplayText == null ? e.CellText : cellStyle.DisplayText, newRect, 
 	                              f, cellStyle.ForeBrush, e.Appearance.GetStringFormat());
+							f.Dispose();
 						}
 						catch
 						{};
@@ -2246,6 +2267,7 @@ namespace CustomTreeListLib
 									s.Unit, cellStyle.FontGdiCharSet, s.GdiVerticalFont);
 								e.Appearance.DrawString(e.Cache, cellStyle.DisplayText == null ? e.CellText : cellStyle.DisplayText, newRect, 
                                     f, cellStyle.ForeBrush, e.Appearance.GetStringFormat());
+								f.Dispose();
 							}
 							catch
 							{};
@@ -2261,13 +2283,17 @@ namespace CustomTreeListLib
 					}
 					if (cellStyle.ID_ImageState != null) 
 					{
-						r.X = Bounds.X;
+						r.X = e.Bounds.X;
 						Rectangle ItemR = e.Bounds;
 						Rect pictureRect = new Rect();
 						customDrawer.DrawStateImage(e.Graphics, ref r, cellStyle.ID_ImageState, bSelected, ref pictureRect);
 
 						int row = GetRowByPoint(ItemR.X, ItemR.Y);
-						SetNodeTag(row, pictureRect);
+						CustomTreeListNode node = FindNodeByID(row) as CustomTreeListNode;
+						if (node != null)
+						{
+							node.PictureBounds = pictureRect;
+						}
 					}
 					e.Handled = true;
 				}
@@ -2282,6 +2308,7 @@ namespace CustomTreeListLib
 							s.Unit, cellStyle.FontGdiCharSet, s.GdiVerticalFont);
 						e.Appearance.DrawString(e.Cache, e.CellText, r1, 
                             f, cellStyle.ForeBrush, e.Appearance.GetStringFormat());
+						f.Dispose();
 						e.Handled = true;
 					}
 					catch
@@ -2359,6 +2386,7 @@ namespace CustomTreeListLib
 							s.Unit, cellStyle.FontGdiCharSet, s.GdiVerticalFont);
 						info.Appearance.DrawString(e.Cache, cellStyle.DisplayText == null ? e.Column.Caption : cellStyle.DisplayText,
                             r, f, cellStyle.ForeBrush, format);
+						f.Dispose();
 					}
 					catch
 					{};
@@ -2377,7 +2405,9 @@ namespace CustomTreeListLib
 			if (customDrawer.NeedCustomDraw(rowStyle))
 			{
 				Rectangle r = e.Bounds;
-				e.Graphics.FillRectangle(new SolidBrush(e.Appearance.BackColor), r);				
+				SolidBrush brush = new SolidBrush(e.Appearance.BackColor);
+				e.Graphics.FillRectangle(brush, r);				
+				brush.Dispose();
 				customDrawer.DrawPicture(e.Graphics, ref r, rowStyle.ID_Image, false, false);
 				e.Handled = true;
 			}

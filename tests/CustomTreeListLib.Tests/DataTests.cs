@@ -184,6 +184,12 @@ public class DataTests
 			t.EnableRowSelectHighLight(false);
 			Color plain = Hosted.Back(h.Draw(), t.GetCellBounds(row, 0));
 			Assert.Equal(Color.Red.ToArgb(), plain.ToArgb());
+			int other = t.AddNode("s", -1);
+			t.SetCellBackColor(other, 0, 0x00FF00);
+			t.SetFocusedRow(other);
+			h.Draw();
+			t.SetFocusedRow(row);
+			Assert.Equal(Color.Lime.ToArgb(), Hosted.Back(h.Draw(), t.GetCellBounds(other, 0)).ToArgb());
 		}
 	}
 

@@ -29,6 +29,9 @@ public class ViewTests
 			Assert.Equal(new[] { 0, 0, 300, 200 }, new[] { bounds.X, bounds.Y, bounds.Width, bounds.Height });
 			Assert.Equal(35, t.GetColumnHeaderHeight());
 			Assert.Equal(25, t.GetCellBounds(t.AddNode("a", -1), 0).Height);
+			t.InitControl();
+			h.Mouse(Hosted.WM_MOUSEMOVE, new Point(5, 5));
+			Assert.Single(h.Sent<MousePositionData>(CustomEventType.MouseMove));
 		}
 	}
 
@@ -118,7 +121,13 @@ public class ViewTests
 			t.SetCellStateImage(row, 1, 2);
 			t.SetColPicHCenter(1, true);
 			t.SetColumnHeaderPicture(1, 3);
+			t.SetNodeTag(row, "host's");
 			Assert.True(Hosted.Ink(h.Draw(), t.GetCellBounds(row, 1)).count > 0);
+			Assert.Equal("host's", t.GetNodeTag(row));
+			_CellInfo cell = new _CellInfo { value = "b", ForeColor = -1, BackColor = -1, nPic = -1 };
+			int tagged = t.AddNodeEx(new _RowInfo { iNodeTag = (IntPtr)5, CellinfoArray = new[] { cell } }, -1);
+			Assert.Equal(0, t.GetPictureBounds(tagged).Width);
+			Assert.Equal(0, t.GetPictureBounds(99).Width);
 		}
 	}
 
