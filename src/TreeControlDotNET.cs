@@ -170,14 +170,12 @@ namespace CustomTreeListLib
 
 		protected override DevExpress.XtraTreeList.Nodes.TreeListNode CreateNode(int nodeID, DevExpress.XtraTreeList.Nodes.TreeListNodes owner, object tag)
 		{
-			CustomTreeListNode node = new CustomTreeListNode(nodeID, owner);
-			return (DevExpress.XtraTreeList.Nodes.TreeListNode)node;
+			return new CustomTreeListNode(nodeID, owner);
 		} // CreateNode
 
 		protected override TreeListColumnCollection CreateColumns()
 		{
-			TreeListColumnCollection columns = new CustomTreeListColumnCollection(this);
-			return columns;
+			return new CustomTreeListColumnCollection(this);
 		} // CreateColumns
 
 		 public override void ColumnsCustomization(Point location) {
@@ -2457,18 +2455,18 @@ namespace CustomTreeListLib
 			string clearAllSortCaption = rm.GetString("IDS_EDITOR_CLEARSORT");
 			if (hi.HitInfoType == HitInfoType.Column)
 			{
-				if (((DXSubMenuItem)e.Menu).Items.Count > 4)
+				if (e.Menu.Items.Count > 4)
 				{
-					((DXSubMenuItem)e.Menu).Items[0].Caption = rm.GetString("IDS_EDITOR_SORT_ASCENDING");
-					((DXSubMenuItem)e.Menu).Items[1].Caption = rm.GetString("IDS_EDITOR_SORT_DESCENDING");
-					((DXSubMenuItem)e.Menu).Items[2].Caption = rm.GetString("IDS_EDITOR_COLUMN_CHOOSER");
-					((DXSubMenuItem)e.Menu).Items[3].Caption = rm.GetString("IDS_EDITOR_BEST_FIT");
-					((DXSubMenuItem)e.Menu).Items[4].Caption = rm.GetString("IDS_EDITOR_BEST_FIT_ALL_COLUMNS");
+					e.Menu.Items[0].Caption = rm.GetString("IDS_EDITOR_SORT_ASCENDING");
+					e.Menu.Items[1].Caption = rm.GetString("IDS_EDITOR_SORT_DESCENDING");
+					e.Menu.Items[2].Caption = rm.GetString("IDS_EDITOR_COLUMN_CHOOSER");
+					e.Menu.Items[3].Caption = rm.GetString("IDS_EDITOR_BEST_FIT");
+					e.Menu.Items[4].Caption = rm.GetString("IDS_EDITOR_BEST_FIT_ALL_COLUMNS");
 				}
-				((DXSubMenuItem)e.Menu).Items[2].Enabled = bEnableColumnCustomizationMenu;
+				e.Menu.Items[2].Enabled = bEnableColumnCustomizationMenu;
 				if (ColumnCustomMenuName != null && ColumnCustomMenuName.Length > 0)
 				{
-					((DXSubMenuItem)e.Menu).Items[2].Caption = ColumnCustomMenuName;
+					e.Menu.Items[2].Caption = ColumnCustomMenuName;
 				}
 
 				if (bStylesColumnMenu)
@@ -2478,24 +2476,24 @@ namespace CustomTreeListLib
 					{
 						newColumn = Columns.IndexOf(hi.Column);
 					}
-					((DXSubMenuItem)e.Menu).Items.BeginUpdate();		
+					e.Menu.Items.BeginUpdate();		
 
-					((DXSubMenuItem)e.Menu).Items.RemoveAt(2);
-					((DXSubMenuItem)e.Menu).Items.RemoveAt(1);
-					((DXSubMenuItem)e.Menu).Items.RemoveAt(0);
+					e.Menu.Items.RemoveAt(2);
+					e.Menu.Items.RemoveAt(1);
+					e.Menu.Items.RemoveAt(0);
 
-					((DXSubMenuItem)e.Menu).Items[0].BeginGroup = false;
-					((DXSubMenuItem)e.Menu).Items[1].BeginGroup = false;
+					e.Menu.Items[0].BeginGroup = false;
+					e.Menu.Items[1].BeginGroup = false;
 
 					if (newColumn == 0)
 					{//row indicator column
 						string pasteTableItemName = rm.GetString("IDS_PASTE_TABLE");
 						string copyTableItemName = rm.GetString("IDS_COPY_TABLE");
 
-						((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(pasteTableItemName, new EventHandler(this.MenuItemPasteTable)));
-						((DXSubMenuItem)e.Menu).Items[2].BeginGroup = true;
-						((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(copyTableItemName, new EventHandler(this.MenuItemCopyTable)));
-						((DXSubMenuItem)e.Menu).Items.EndUpdate();
+						e.Menu.Items.Add(new DXMenuItem(pasteTableItemName, new EventHandler(this.MenuItemPasteTable)));
+						e.Menu.Items[2].BeginGroup = true;
+						e.Menu.Items.Add(new DXMenuItem(copyTableItemName, new EventHandler(this.MenuItemCopyTable)));
+						e.Menu.Items.EndUpdate();
 						SetFocusedCol(newColumn);
 					}
 					else if (newColumn > 0)
@@ -2506,58 +2504,58 @@ namespace CustomTreeListLib
 						string pasteTableItemName = rm.GetString("IDS_PASTE_TABLE");
 						string copyTableItemName = rm.GetString("IDS_COPY_TABLE");
 
-						((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(insertColumnItemName, new EventHandler(this.MenuItemInsertColumn_Click)));
-						((DXSubMenuItem)e.Menu).Items[2].BeginGroup = true;
+						e.Menu.Items.Add(new DXMenuItem(insertColumnItemName, new EventHandler(this.MenuItemInsertColumn_Click)));
+						e.Menu.Items[2].BeginGroup = true;
 						if (Columns.Count > 2)
 						{
-							((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(deleteColumnItemName, new EventHandler(this.MenuItemDeleteColumn_Click)));
-							((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(pasteDataItemName, new EventHandler(this.MenuItemPasteData)));
-							((DXSubMenuItem)e.Menu).Items[4].BeginGroup = true;
+							e.Menu.Items.Add(new DXMenuItem(deleteColumnItemName, new EventHandler(this.MenuItemDeleteColumn_Click)));
+							e.Menu.Items.Add(new DXMenuItem(pasteDataItemName, new EventHandler(this.MenuItemPasteData)));
+							e.Menu.Items[4].BeginGroup = true;
 						}
 						else
 						{
-							((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(pasteDataItemName, new EventHandler(this.MenuItemPasteData)));
-							((DXSubMenuItem)e.Menu).Items[3].BeginGroup = true;
+							e.Menu.Items.Add(new DXMenuItem(pasteDataItemName, new EventHandler(this.MenuItemPasteData)));
+							e.Menu.Items[3].BeginGroup = true;
 						}
-						((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(pasteTableItemName, new EventHandler(this.MenuItemPasteTable)));
-						((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(copyTableItemName, new EventHandler(this.MenuItemCopyTable)));
-						((DXSubMenuItem)e.Menu).Items.EndUpdate();
+						e.Menu.Items.Add(new DXMenuItem(pasteTableItemName, new EventHandler(this.MenuItemPasteTable)));
+						e.Menu.Items.Add(new DXMenuItem(copyTableItemName, new EventHandler(this.MenuItemCopyTable)));
+						e.Menu.Items.EndUpdate();
 						SetFocusedCol(newColumn);
 					}
 					else
 					{
-                        ((DXSubMenuItem)e.Menu).Items.EndUpdate();
+                        e.Menu.Items.EndUpdate();
 					}
 					return;
 				}
                 if (bShowSortMenuItems) {
-				    ((DXSubMenuItem)e.Menu).Items[0].Enabled = bEnableSortAsendingMenu;
-				    ((DXSubMenuItem)e.Menu).Items[1].Enabled = bEnableSortDesendingMenu;
-				    ((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(clearAllSortCaption, new EventHandler(this.MenuItemClearSorting_Click)));
+				    e.Menu.Items[0].Enabled = bEnableSortAsendingMenu;
+				    e.Menu.Items[1].Enabled = bEnableSortDesendingMenu;
+				    e.Menu.Items.Add(new DXMenuItem(clearAllSortCaption, new EventHandler(this.MenuItemClearSorting_Click)));
                 } else {
-					((DXSubMenuItem)e.Menu).Items.BeginUpdate();		
-					((DXSubMenuItem)e.Menu).Items.RemoveAt(1);
-					((DXSubMenuItem)e.Menu).Items.RemoveAt(0);
-					((DXSubMenuItem)e.Menu).Items[0].BeginGroup = false;
-                    ((DXSubMenuItem)e.Menu).Items.EndUpdate();
+					e.Menu.Items.BeginUpdate();		
+					e.Menu.Items.RemoveAt(1);
+					e.Menu.Items.RemoveAt(0);
+					e.Menu.Items[0].BeginGroup = false;
+                    e.Menu.Items.EndUpdate();
                 }
 			}
 			else if (hi.HitInfoType == HitInfoType.ColumnEdge)
 			{
-				if (((DXSubMenuItem)e.Menu).Items.Count > 4)
+				if (e.Menu.Items.Count > 4)
 				{
-					((DXSubMenuItem)e.Menu).Items[0].Caption = rm.GetString("IDS_EDITOR_SORT_ASCENDING");
-					((DXSubMenuItem)e.Menu).Items[1].Caption = rm.GetString("IDS_EDITOR_SORT_DESCENDING");
-					((DXSubMenuItem)e.Menu).Items[2].Caption = rm.GetString("IDS_EDITOR_COLUMN_CHOOSER");
-					((DXSubMenuItem)e.Menu).Items[3].Caption = rm.GetString("IDS_EDITOR_BEST_FIT");
-					((DXSubMenuItem)e.Menu).Items[4].Caption = rm.GetString("IDS_EDITOR_BEST_FIT_ALL_COLUMNS");
+					e.Menu.Items[0].Caption = rm.GetString("IDS_EDITOR_SORT_ASCENDING");
+					e.Menu.Items[1].Caption = rm.GetString("IDS_EDITOR_SORT_DESCENDING");
+					e.Menu.Items[2].Caption = rm.GetString("IDS_EDITOR_COLUMN_CHOOSER");
+					e.Menu.Items[3].Caption = rm.GetString("IDS_EDITOR_BEST_FIT");
+					e.Menu.Items[4].Caption = rm.GetString("IDS_EDITOR_BEST_FIT_ALL_COLUMNS");
 				}
-				((DXSubMenuItem)e.Menu).Items[0].Enabled = false;
+				e.Menu.Items[0].Enabled = false;
 				if (ColumnCustomMenuName != null  && ColumnCustomMenuName.Length > 0)
 				{
-					((DXSubMenuItem)e.Menu).Items[0].Caption = ColumnCustomMenuName;
+					e.Menu.Items[0].Caption = ColumnCustomMenuName;
 				}
-				((DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(clearAllSortCaption, new EventHandler(this.MenuItemClearSorting_Click)));
+				e.Menu.Items.Add(new DXMenuItem(clearAllSortCaption, new EventHandler(this.MenuItemClearSorting_Click)));
 			}
 		} // TreeControlDotNET_ShowTreeListMenu
 
