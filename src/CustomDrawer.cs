@@ -23,7 +23,7 @@ namespace CustomTreeListLib {
                 return null;
             }
             
-            Bitmap bitmap1 = new Bitmap( bitmap.Width, bitmap.Height );
+            Bitmap hotBitmap = new Bitmap( bitmap.Width, bitmap.Height );
             
             for (int i = 0; i < bitmap.Width; i++) {
                 for (int j = 0; j < bitmap.Height; j++) {
@@ -33,12 +33,12 @@ namespace CustomTreeListLib {
                         if (pixel.R == 255 && pixel.G == 255 && pixel.B == 255) {
                             color = Color.FromArgb(0, pixel.R, pixel.G, pixel.B);
                         }
-                        bitmap1.SetPixel(i, j, color);
+                        hotBitmap.SetPixel(i, j, color);
                     }
                 }
             }
 
-            return bitmap1;
+            return hotBitmap;
         }
 
         public void DrawPicture(Graphics g, ref Rectangle r, object ID_Image) {
@@ -73,14 +73,14 @@ namespace CustomTreeListLib {
             if (!bHoriCenter) {
                 x = r.X;
             } else {
-                int scrollbarW = (r.Width - imageW) / 2;
-                if (scrollbarW < 0) scrollbarW = 0;
-                x = r.X + scrollbarW;
+                int offsetX = (r.Width - imageW) / 2;
+                if (offsetX < 0) offsetX = 0;
+                x = r.X + offsetX;
             }
 
-            int scrollbarH = (r.Height- imageH) / 2;
-            if (scrollbarH < 0) scrollbarH = 0;
-            int y = r.Y + scrollbarH;
+            int offsetY = (r.Height- imageH) / 2;
+            if (offsetY < 0) offsetY = 0;
+            int y = r.Y + offsetY;
 
             if (bDrawUnscaledImg) {
                 g.DrawImageUnscaled( image, x, y );
@@ -128,9 +128,9 @@ namespace CustomTreeListLib {
 
             int x = r.X;
 
-            int scrollbarH = (r.Height - imageH) / 2;
-            if (scrollbarH < 0) scrollbarH = 0;
-            int y = r.Y + scrollbarH;
+            int offsetY = (r.Height - imageH) / 2;
+            if (offsetY < 0) offsetY = 0;
+            int y = r.Y + offsetY;
 
             if (bDrawUnscaledImg) {
                 g.DrawImageUnscaled(image, x, y);

@@ -84,8 +84,8 @@ namespace CustomTreeListLib {
         }
 
         public bool HasParent(int parentId) {
-            TreeListNode ParentNode = TreeList.FindNodeByID(parentId);
-            return this.HasAsParent(ParentNode);
+            TreeListNode parentNode = TreeList.FindNodeByID(parentId);
+            return this.HasAsParent(parentNode);
         }
 
         public IntPtr GetParentNode() {

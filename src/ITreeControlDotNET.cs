@@ -116,7 +116,7 @@ namespace CustomTreeListLib
         void EnableColumnSort(int col, bool bEnable);
         void ClearNodes();
         void FullExpand();
-        void FullExpandNode( int col );
+        void FullExpandNode( int nodeId );
 
         // Export data to a txt file.
         void ExportDataToTxt(string filename);

@@ -182,20 +182,20 @@ namespace CustomTreeListLib
 			 if(CustomizationForm != null) return;
 			 if(location == TreeListCustomizationFormAccess.DefaultLocation)
 				 {
-					 Rectangle clientRect;
+					 Rectangle formBounds;
 					 Size minSize;
-					int newfWidth, newfHeight, nColumns, fWidth;
-					 int fHeight;
-					 clientRect = CustomizationFormBounds;
-					if(clientRect.IsEmpty) {
+					int clientWidth, clientHeight, formWidth;
+					 int formHeight;
+					 formBounds = CustomizationFormBounds;
+					if(formBounds.IsEmpty) {
 						CustomizationRowCount = GetColumnCount();
 						minSize = TreeListCustomizationFormAccess.MinSize;
-						newfWidth = minSize.Width;
-						nColumns = ViewInfo.GetColumnPanelHeight() * CustomizationRowCount + 4;
-						fWidth = (newfWidth + SystemInformation.FrameBorderSize.Width * 2);
-						fHeight = (nColumns + SystemInformation.CaptionHeight);
+						clientWidth = minSize.Width;
+						clientHeight = ViewInfo.GetColumnPanelHeight() * CustomizationRowCount + 4;
+						formWidth = (clientWidth + SystemInformation.FrameBorderSize.Width * 2);
+						formHeight = (clientHeight + SystemInformation.CaptionHeight);
 						location = PointToScreen(new Point(Width, Height));
-						location.Offset(-fWidth, -fHeight);
+						location.Offset(-formWidth, -formHeight);
 					}
 					else {
 						location = CustomizationFormBounds.Location;
@@ -425,8 +425,8 @@ namespace CustomTreeListLib
 
 		public void SetBackgroundImage(int lBitmap)
 		{
-			IntPtr hWnd = new IntPtr(lBitmap);
-			Image bitmap = Image.FromHbitmap(hWnd);
+			IntPtr hBitmap = new IntPtr(lBitmap);
+			Image bitmap = Image.FromHbitmap(hBitmap);
 			if (Appearance.Empty != null)
 			{	
 				Appearance.Empty.BackColor = Color.Transparent;
@@ -721,12 +721,12 @@ namespace CustomTreeListLib
 			}
 		} // SetCellValue
 
-		public void SetColumnCaption(int col, string cellValue)
+		public void SetColumnCaption(int col, string captionValue)
 		{
 			TreeListColumn column = Columns[col];
 			if (column != null)
 			{
-				column.Caption = cellValue;
+				column.Caption = captionValue;
 			}
 		} // SetColumnCaption
 
