@@ -114,26 +114,22 @@ namespace CustomTreeListLib {
 
         public void SetBackColor(int iBackColor) {
             Color c = System.Drawing.Color.FromArgb(iBackColor);
-            Color color = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
-            BackColor = color;
+            BackColor = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
         }
 
         public void SetForeColor(int iForeColor) {
             Color c = System.Drawing.Color.FromArgb(iForeColor);
-            Color color = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
-            ForeColor = color;
+            ForeColor = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
         }
 
         public void SetSelectedBackColor(int iSelectedBackColor) {
             Color c = System.Drawing.Color.FromArgb(iSelectedBackColor);
-            Color color = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
-            SelectedBackColor = color;
+            SelectedBackColor = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
         }
 
         public void SetSelectedForeColor(int iSelectedForeColor) {
             Color c = System.Drawing.Color.FromArgb(iSelectedForeColor);
-            Color color = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
-            SelectedForeColor = color;
+            SelectedForeColor = System.Drawing.Color.FromArgb(c.B, c.G, c.R);
         }
 
         public void SetFontName(string fontName) {

@@ -1968,7 +1968,6 @@ namespace CustomTreeListLib
 
 		void TreeControlDotNET_MouseDoubleClick(Object sender, MouseEventArgs e)
 		{
-			CustomMouseButtons btCustom = EnumTypeConverter.GetCustomMouseButtons(e.Button);
 			try
 			{
 				if (e.Button == MouseButtons.Left)
@@ -1988,7 +1987,6 @@ namespace CustomTreeListLib
 
 		void TreeControlDotNET_MouseClick(Object sender, MouseEventArgs e)
 		{
-			CustomMouseButtons btCustom = EnumTypeConverter.GetCustomMouseButtons(e.Button);
 			try
 			{
 				if (e.Button == MouseButtons.Left)
@@ -2282,11 +2280,10 @@ namespace CustomTreeListLib
 					if (cellStyle.ID_ImageState != null) 
 					{
 						r.X = e.Bounds.X;
-						Rectangle ItemR = e.Bounds;
 						Rect pictureRect = new Rect();
 						customDrawer.DrawStateImage(e.Graphics, ref r, cellStyle.ID_ImageState, bSelected, ref pictureRect);
 
-						int row = GetRowByPoint(ItemR.X, ItemR.Y);
+						int row = GetRowByPoint(e.Bounds.X, e.Bounds.Y);
 						CustomTreeListNode node = FindNodeByID(row) as CustomTreeListNode;
 						if (node != null)
 						{
