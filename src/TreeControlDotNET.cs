@@ -817,7 +817,7 @@ namespace CustomTreeListLib
 			TreeListNode node = FindNodeByID(row);
 			if (node == null)
 			{
-				return -1;
+				return InvalidNodeId;
 			}
 
 			DevExpress.XtraTreeList.Nodes.TreeListNodes nodeList;
@@ -832,7 +832,7 @@ namespace CustomTreeListLib
 			int index = nodeList.IndexOf(node);
 			if (index + 1 == nodeList.Count)
 			{
-				return -1;
+				return InvalidNodeId;
 			}
 			return nodeList[index + 1].Id;
 		} // GetNextSibling
@@ -1235,7 +1235,7 @@ namespace CustomTreeListLib
 			{
 				return hi.Node.Id;
 			}
-			return -1;
+			return InvalidNodeId;
 		} // GetRowByPoint
 
 		public int GetHitInfoTypeByPoint(int x, int y)
@@ -1409,7 +1409,7 @@ namespace CustomTreeListLib
 			}
 			catch(ArgumentException)
 			{
-				nodeId = -1;
+				nodeId = InvalidNodeId;
 			}
 			return nodeId;
 		} // AddNodeEx
@@ -2468,7 +2468,7 @@ namespace CustomTreeListLib
 
 				if (bStylesColumnMenu)
 				{
-					int newColumn = -1;
+					int newColumn = InvalidColumnIndex;
 					if (hi.Column != null)
 					{
 						newColumn = Columns.IndexOf(hi.Column);
