@@ -22,7 +22,6 @@ using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.HandlerControls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Customization;
 using System.ComponentModel;

@@ -331,12 +331,6 @@ namespace DevExpress.XtraEditors.Controls
 	public static class NamespaceDoc { }
 }
 
-namespace DevExpress.XtraEditors.HandlerControls
-{
-	// The callers import this namespace; they use nothing in it.
-	public static class NamespaceDoc { }
-}
-
 namespace DevExpress.XtraTreeList.Data
 {
 	// The callers import this namespace; they use nothing in it.
