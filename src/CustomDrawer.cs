@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Runtime.InteropServices;
-using ImageType = CustomTreeListLib.ImageType;
 
 namespace CustomTreeListLib {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Runtime.InteropServices;
-using ImageType = CustomTreeListLib.ImageType;
 
 namespace CustomTreeListLib {
     /// <summary>

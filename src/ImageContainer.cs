@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using ImageType = CustomTreeListLib.ImageType;
 
 namespace CustomTreeListLib {
     /// <summary>
@@ -16,7 +15,7 @@ namespace CustomTreeListLib {
 
         public ImageContainer(long lImage, int iImageType, int width, int height) {
             IntPtr hImage = new IntPtr(lImage);
-            CustomTreeListLib.ImageType imageType = (CustomTreeListLib.ImageType)iImageType;
+            ImageType imageType = (ImageType)iImageType;
             switch (imageType) {
                 case ImageType.Bitmap:
                     Image = Image.FromHbitmap(hImage);
